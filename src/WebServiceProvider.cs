@@ -186,6 +186,7 @@ namespace U.Tool
         /// <param name="HardwareName"></param>
         public static void HardwareCreate(string HardwareEnId, string HardwareName)
         {
+            module.HardwareCreate(HardwareEnId, HardwareName);
         }
 
         /// <summary>
