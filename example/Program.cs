@@ -1,6 +1,6 @@
 /*
- * Uses U.Tool as a host program would: every WebServiceProvider call, against the service that
- * App.config names.
+ * Uses U.Tool as a host program would: SystemFolder on the fonts folder, then every
+ * WebServiceProvider call, against the service that App.config names.
  */
 using System;
 using U.Tool;
@@ -12,6 +12,10 @@ namespace U.Tool.Example
     {
         static void Main(string[] args)
         {
+            Console.WriteLine("Fonts folder: " + SystemFolder.GetSpecialFolderPath(CSIDL_Folder.CSIDL_FONTS));
+            LinkInfo link = SystemFolder.GetShortcutLink(CSIDL_Folder.CSIDL_FONTS, "Symbol.TTF.lnk");
+            Console.WriteLine("Symbol.TTF.lnk: " + (link == null ? "none" : link.TargetPath + " | " + link.IconLocation + " | " + link.Description + " | " + link.Arguments));
+
             WebServiceProvider.StartWebServiceProvider();
             Console.WriteLine("System: " + WebServiceProvider.baseinfo.SystemName);
 
