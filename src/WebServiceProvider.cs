@@ -79,9 +79,9 @@ namespace U.Tool
             StringBuilder content = new StringBuilder();
             for (int i = 0; i < key.Count; i++)
             {
-                // Keys and values are written unchanged, and every pair, the last included, ends
-                // with &.
-                content.Append(string.Format("{0}={1}&", key[i].Key, key[i].Value));
+                // Keys are written unchanged and values URL-encoded, and every pair, the last
+                // included, ends with &.
+                content.Append(string.Format("{0}={1}&", key[i].Key, Uri.EscapeDataString(key[i].Value)));
             }
             return content.ToString();
         }
@@ -106,6 +106,8 @@ namespace U.Tool
                     // Throws if StartWebServiceProvider has not yet created modelList.
                     model = modelList.FirstOrDefault(com => com.HardwareEnId.ToLower().IndexOf(arr[i].ToLower()) != -1);
                     if (model != null) { return model; }
+                    // Only after every candidate has missed the cache is the service asked.
+                    if (i < arr.Length - 1) { continue; }
                     try
                     {
                         List<KeyValuePair<string, string>> list = new List<KeyValuePair<string, string>>();
