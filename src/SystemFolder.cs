@@ -45,27 +45,21 @@ namespace U.Tool
         public static LinkInfo GetShortcutLink(CSIDL_Folder folderID, string relativePath)
         {
             LinkInfo linkInfo = null;
-            object shortcutEx = null;	//file information object
-            object oShortcut = null;	//file information link object
+            object shortcutEx = null;	//file information link object
+            object oShortcut = null;	//file information object
 
             try
             {
-                object[] aobjPath = new object[] { relativePath };
-                bool[] ab = new bool[] { true };
-
-                if (ab[0])
-                    relativePath = (string)Conversions.ChangeType(aobjPath[0], typeof(string));
-
                 // Creates the shell object by ProgID, then Namespace(id) returns the folder object
                 // for that CSIDL number.
                 oShortcut = Interaction.CreateObject("shell.application", "");
                 oShortcut = NewLateBinding.LateGet(oShortcut, null, "Namespace", new Object[] { (int)folderID }, null, null, null);
 
-                aobjPath = new object[] { relativePath };
-                ab = new bool[] { true };
+                object[] arguments = new object[] { relativePath };
+                bool[] copyBack = new bool[] { true };
                 // ParseName looks up the relative file name inside that folder; a null result
                 // skips the rest and leaves linkInfo null.
-                oShortcut = NewLateBinding.LateGet(oShortcut, null, "ParseName", aobjPath, null, null, ab);
+                oShortcut = NewLateBinding.LateGet(oShortcut, null, "ParseName", arguments, null, null, copyBack);
 
                 if (oShortcut != null)
                 {
@@ -80,18 +74,18 @@ namespace U.Tool
 
                         // GetIconLocation hands the icon path back through its argument; the
                         // one-element array with a true copy-back flag lets late binding write the
-                        // new value into aobjPath[0].
-                        aobjPath = new object[] { linkInfo.IconLocation };
-                        ab = new bool[] { true };
+                        // new value into arguments[0].
+                        arguments = new object[] { linkInfo.IconLocation };
+                        copyBack = new bool[] { true };
 
                         // The final true discards the method's return value, the icon index, so
                         // only the path is kept.
-                        NewLateBinding.LateCall(shortcutEx, null, "GetIconLocation", aobjPath, null, null, ab, true);
+                        NewLateBinding.LateCall(shortcutEx, null, "GetIconLocation", arguments, null, null, copyBack, true);
 
                         // The flag is true only when late binding copied the argument back, so
                         // IconLocation keeps its empty default otherwise.
-                        if (ab[0])
-                            linkInfo.IconLocation = (string)Conversions.ChangeType(aobjPath[0], typeof(string));
+                        if (copyBack[0])
+                            linkInfo.IconLocation = (string)Conversions.ChangeType(arguments[0], typeof(string));
 
                         linkInfo.Description = Conversions.ToString(NewLateBinding.LateGet(shortcutEx, null, "Description", new Object[] { }, null, null, null));
 
@@ -129,11 +123,11 @@ namespace U.Tool
             StringBuilder FolderPath = new StringBuilder(260);
             // With fCreate false a missing folder is not created; the bool result is not checked,
             // so the caller gets whatever the buffer holds.
-            SHGetSpecialFolderPath(System.IntPtr.Zero, FolderPath, (int)folderID, false);
+            SHGetSpecialFolderPath(IntPtr.Zero, FolderPath, (int)folderID, false);
             return FolderPath.ToString();
         }
 
         [DllImport("shell32.dll", EntryPoint = "SHGetSpecialFolderPath")]
-        private static extern bool SHGetSpecialFolderPath(IntPtr hwndOwner, [System.Runtime.InteropServices.Out] System.Text.StringBuilder lpszPath, int nFolder, bool fCreate);
+        private static extern bool SHGetSpecialFolderPath(IntPtr hwndOwner, [Out] StringBuilder lpszPath, int nFolder, bool fCreate);
     }
 }
