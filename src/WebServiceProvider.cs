@@ -57,7 +57,7 @@ namespace U.Tool
                 wc.Headers.Set("User-Agent", "Microsoft Internet Explorer");
                 Byte[] retval = wc.DownloadData(url);
                 // The whole body is decoded as UTF-8 whatever charset the server declares.
-                content = System.Text.Encoding.UTF8.GetString(retval);
+                content = Encoding.UTF8.GetString(retval);
             }
             catch (SystemException)
             {
@@ -100,14 +100,14 @@ namespace U.Tool
                 // The id may hold comma-separated candidates; a candidate matches a cached model
                 // when it appears case-insensitively anywhere in its HardwareEnId, so cached
                 // "USB\VID_12&PID_34" matches candidate "vid_12".
-                string[] arr = HardwareEnId.Split(',');
-                for (int i = 0; i < arr.Length; i++)
+                string[] candidates = HardwareEnId.Split(',');
+                for (int i = 0; i < candidates.Length; i++)
                 {
                     // Throws if StartWebServiceProvider has not yet created modelList.
-                    model = modelList.FirstOrDefault(com => com.HardwareEnId.ToLower().IndexOf(arr[i].ToLower()) != -1);
+                    model = modelList.FirstOrDefault(cached => cached.HardwareEnId.ToLower().IndexOf(candidates[i].ToLower()) != -1);
                     if (model != null) { return model; }
                     // Only after every candidate has missed the cache is the service asked.
-                    if (i < arr.Length - 1) { continue; }
+                    if (i < candidates.Length - 1) { continue; }
                     try
                     {
                         List<KeyValuePair<string, string>> list = new List<KeyValuePair<string, string>>();
@@ -116,7 +116,7 @@ namespace U.Tool
                         // swapped for @ so it does not split the query string; the reply's
                         // HardwareEnId reverses the swap.
                         list.Add(new KeyValuePair<string, string>("HardwareEnId", HardwareEnId.Replace("&", "@")));
-                        string infoString = WebServiceProvider.SendRequest(list, "http://api.device-data.example/clientData.php");
+                        string infoString = SendRequest(list, "http://api.device-data.example/clientData.php");
                         // The endpoint answers the literal text error on failure, and SendRequest
                         // gives an empty string on network failure; both mean no model.
                         if (infoString == "error" || infoString == string.Empty) { return null; }
